@@ -1,0 +1,6 @@
+namespace System.Windows.Forms.Samples {
+    public enum AreaHeaderStyle {
+        Large,
+        Small
+    }
+}
