@@ -633,7 +633,7 @@ namespace GaldeNix.ImportManager.Core
                     {
                         if (!Id.HasValue)
                         {
-                            DynamicEntityHelper.Create(Entity, _Rule.Summery, Row, _Rule);
+                            Id = DynamicEntityHelper.Create(Entity, _Rule.Summery, Row, _Rule);
                         }
                         else
                         {
@@ -642,7 +642,7 @@ namespace GaldeNix.ImportManager.Core
 
                         try
                         {
-                            if (State.IsSet)
+                            if (State.IsSet && Id.Value != Guid.Empty)
                             {
                                 string sState = LookupHelper.LookupStateValue(_Rule.ImportObject.Name, Id.Value);
 

@@ -8,21 +8,16 @@ namespace GaldeNix.ImportManager.Core
     [Serializable]
     public class Relation
     {
-        private AttributeMetadata _CRMField;
-        private string _ForeignEntity;
-        private string _ForeignField;
-        private string _TxtField;
-
         public Relation()
         {
         }
 
         public Relation(AttributeMetadata CRM, string Txt, string entity, string ForeignField)
         {
-            _TxtField = Txt;
-            _CRMField = CRM;
-            _ForeignEntity = entity;
-            _ForeignField = ForeignField;
+            _Txt = Txt;
+            _CRM = CRM;
+            _ForeignEntityName = entity;
+            _ForeignCRMField = ForeignField;
         }
 
         [XmlIgnore]

@@ -77,7 +77,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
                     Boolean NoData = false;
                     if (fm.IgnoreNull && string.IsNullOrEmpty(Data))
                     {
-                        IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The data value for field \"" + fm.TxtField + "\" is empty. Property ignored", Interfaces.MessageType.Info, Rule));
+                        IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The data value for field \"" + fm.TxtField + "\" is empty. Property ignored", Interfaces.MessageType.Information, Rule));
                         NoData = true;
                     }
                     AttributeMetadata am = EM.GetAttribute(fm.CRM.Name);
@@ -171,7 +171,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                     switch (Rule.Conflicts.PicklistError)
                                     {
                                         case LookupErrorAction.IgnoreRecord:
-                                            IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The value \"" + Data + "\" could not be found in the picklist for the property named \"" + fm.CRM.Name + "\". Record ignored", Interfaces.MessageType.Info, Rule));
+                                            IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The value \"" + Data + "\" could not be found in the picklist for the property named \"" + fm.CRM.Name + "\". Record ignored", Interfaces.MessageType.Information, Rule));
                                             IgnoreRow = true;
                                             break;
                                         // Sends the lookup's null picklist, which clears the field
@@ -183,7 +183,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                             Properties.Add(p1);
                                             break;
                                         case LookupErrorAction.IgnoreProperty:
-                                            IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The value \"" + Data + "\" could not be found in the picklist for the property named \"" + fm.CRM.Name + "\". Property ignored", Interfaces.MessageType.Info, Rule));
+                                            IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The value \"" + Data + "\" could not be found in the picklist for the property named \"" + fm.CRM.Name + "\". Property ignored", Interfaces.MessageType.Information, Rule));
                                             break;
                                         default:
                                             IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Unknown LookupErrorAction: " + Rule.Conflicts.PicklistError, Interfaces.MessageType.Error, Rule));
@@ -653,14 +653,14 @@ namespace GaldeNix.ImportManager.Core.Helpers
                         switch (Rule.Conflicts.LookupError)
                         {
                             case LookupErrorAction.IgnoreProperty:
-                                IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Lookup (" + r.ForeignEntityName + "." + r.ForeignCRMField + " = " + Data + ") not found or multiple matches. Relationship not created", Interfaces.MessageType.Info, Rule));
+                                IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Lookup (" + r.ForeignEntityName + "." + r.ForeignCRMField + " = " + Data + ") not found or multiple matches. Relationship not created", Interfaces.MessageType.Information, Rule));
                                 break;
                             case LookupErrorAction.IgnoreRecord:
-                                IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Lookup (" + r.ForeignEntityName + "." + r.ForeignCRMField + " = " + Data + ") not found or multiple matches. Record ignored", Interfaces.MessageType.Info, Rule));
+                                IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Lookup (" + r.ForeignEntityName + "." + r.ForeignCRMField + " = " + Data + ") not found or multiple matches. Record ignored", Interfaces.MessageType.Information, Rule));
                                 IgnoreRow = true;
                                 break;
                             case LookupErrorAction.UseEmptyValue:
-                                IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Lookup (" + r.ForeignEntityName + "." + r.ForeignCRMField + " = " + Data + ") not found or multiple matches. Relationship not created", Interfaces.MessageType.Info, Rule));
+                                IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Lookup (" + r.ForeignEntityName + "." + r.ForeignCRMField + " = " + Data + ") not found or multiple matches. Relationship not created", Interfaces.MessageType.Information, Rule));
                                 break;
                         }
                     }
@@ -729,14 +729,14 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                             switch (Rule.Conflicts.LookupError)
                                             {
                                                 case LookupErrorAction.IgnoreProperty:
-                                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found. Property ignored", Interfaces.MessageType.Info, Rule));
+                                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found. Property ignored", Interfaces.MessageType.Information, Rule));
                                                     break;
                                                 case LookupErrorAction.IgnoreRecord:
-                                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found. Record ignored", Interfaces.MessageType.Info, Rule));
+                                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found. Record ignored", Interfaces.MessageType.Information, Rule));
                                                     IgnoreRow = true;
                                                     break;
                                                 case LookupErrorAction.UseEmptyValue:
-                                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found.", Interfaces.MessageType.Info, Rule));
+                                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found.", Interfaces.MessageType.Information, Rule));
                                                     break;
                                                 default:
                                                     break;
@@ -766,11 +766,11 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                                 // Here IgnoreProperty also drops the row, whereas
                                                 // the user branch keeps the row.
                                                 case LookupErrorAction.IgnoreProperty: 
-                                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found. Property ignored", Interfaces.MessageType.Info, Rule));
+                                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found. Property ignored", Interfaces.MessageType.Information, Rule));
                                                     IgnoreRow = true;
                                                     break;
                                                 case LookupErrorAction.IgnoreRecord:
-                                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found. Record ignored", Interfaces.MessageType.Info, Rule));
+                                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found. Record ignored", Interfaces.MessageType.Information, Rule));
                                                     IgnoreRow = true;
                                                     break;
                                                 case LookupErrorAction.UseEmptyValue:
@@ -796,24 +796,24 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                 // continues without an owner.
                                 if (Rule.Conflicts.LookupError == LookupErrorAction.IgnoreRecord)
                                 {
-                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found in. Record ignored", Interfaces.MessageType.Info, Rule));
+                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found in. Record ignored", Interfaces.MessageType.Information, Rule));
                                     IgnoreRow = true;
                                 }
                                 else if (Rule.Conflicts.LookupError == LookupErrorAction.IgnoreProperty)
                                 {
-                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found in. Property ignored", Interfaces.MessageType.Info, Rule));
+                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found in. Property ignored", Interfaces.MessageType.Information, Rule));
                                 }
                             }
                             catch (FormatException)
                             {
                                 if (Rule.Conflicts.LookupError == LookupErrorAction.IgnoreRecord)
                                 {
-                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found in. Record ignored", Interfaces.MessageType.Info, Rule));
+                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found in. Record ignored", Interfaces.MessageType.Information, Rule));
                                     IgnoreRow = true;
                                 }
                                 else if (Rule.Conflicts.LookupError == LookupErrorAction.IgnoreProperty)
                                 {
-                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found in. Property ignored", Interfaces.MessageType.Info, Rule));
+                                    IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found in. Property ignored", Interfaces.MessageType.Information, Rule));
                                 }
                             }
                             catch (Exception ex)
@@ -937,7 +937,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
                 Request.Target = target;
                 CreateResponse r = (CreateResponse)Crm.Instance.Execute(Request);
                 Summery.Created += 1;
-                IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Object successfully created", Interfaces.MessageType.Info, Rule));
+                IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Object successfully created", Interfaces.MessageType.Information, Rule));
                 return r.id;
             }
             catch (System.Web.Services.Protocols.SoapException ex)
@@ -964,7 +964,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
             {
                 Crm.Instance.Update(DE);
                 Summery.Updated += 1;
-                IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Object successfully updated", Interfaces.MessageType.Info, Rule));
+                IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Object successfully updated", Interfaces.MessageType.Information, Rule));
             }
             catch (System.Web.Services.Protocols.SoapException ex)
             {
