@@ -62,7 +62,7 @@ namespace GaldeNix.ImportManager.Tests.Studio
 
         /// <summary>
         /// Runs a copy of the built Studio exe with -ScheduledTask:nightly, its CRM URL set to
-        /// CrmUrl, and returns the log's name and text. Mono reads user-scoped settings only from
+        /// CrmUrl, and returns the log's name and text. User-scoped settings live in
         /// the user's user.config, so that is where the URL goes, under a HOME of the run's own.
         /// </summary>
         string[] RunScheduledTask(string CrmUrl, int Rows, string LicenseFile = null)
