@@ -174,7 +174,7 @@ namespace GaldeNix.ImportManager.Tests
         {
             XmlDocument result = new XmlDocument();
             result.LoadXml(Crm.Instance.Fetch("<fetch mapping='logical'><entity name='account'><attribute name='accountid'/><attribute name='name'/>" +
-                "<attribute name='industrycode'/><attribute name='parentaccountid'/><filter type='and'><condition attribute='accountnumber' operator='eq' value='" + Tag + "'/></filter></entity></fetch>"));
+                "<attribute name='industrycode'/><attribute name='parentaccountid'/><attribute name='statecode'/><attribute name='statuscode'/><filter type='and'><condition attribute='accountnumber' operator='eq' value='" + Tag + "'/></filter></entity></fetch>"));
             return result.DocumentElement.ChildNodes.OfType<XmlElement>().ToDictionary(r => r["name"].InnerText);
         }
 
@@ -195,6 +195,22 @@ namespace GaldeNix.ImportManager.Tests
             stored = Stored();
             Assert.Equal(new[] { "A2", "B2", "C2" }, stored.Keys.OrderBy(k => k));
             Assert.All(stored.Values, r => Assert.Equal("2", r["industrycode"].InnerText));
+        }
+
+        [Fact]
+        public void CreatedRecordsGetTheStateAndStatusTheRowMaps()
+        {
+            ImportSummery s = Run("Name;Number;State\r\nA;" + Tag + ";Inactive", rule =>
+            {
+                rule.Relations.Clear();
+                rule.FieldMappings.RemoveAll(m => m.TxtField == "Industry");
+                rule.FieldMappings.Add(new FieldMapping("State", rule.ImportObject.GetAttribute("statecode")) { CRMFieldName = "statecode" });
+                rule.FieldMappings.Add(new FieldMapping("State", rule.ImportObject.GetAttribute("statuscode")) { CRMFieldName = "statuscode" });
+            });
+
+            Assert.Equal(1, s.Created);
+            XmlElement stored = Stored()["A"];
+            Assert.Equal(new[] { "Inactive", "2" }, new[] { stored["statecode"].InnerText, stored["statuscode"].InnerText });
         }
 
         [Theory]
