@@ -145,7 +145,7 @@ namespace GaldeNix.ImportManager.Tests
             return "Name;Number;Industry;Parent\r\n" + string.Join("\r\n", rows.Select(r => r.Length == 0 ? r : r + ";" + Tag + ";Consulting;Parent " + Tag));
         }
 
-        ImportSummery Run(string text, Action<ImportRule> setup = null, bool validation = false)
+        ImportSummery Run(string text, Action<ImportRule> setup = null, bool validation = false, Action<ImportEngine> watch = null)
         {
             EntityMetadata em = Reflector.Instance["account"];
             ImportRule rule = new ImportRule();
@@ -163,6 +163,8 @@ namespace GaldeNix.ImportManager.Tests
             ImportEngine ie = new ImportEngine();
             ie.MaxRowsPrRule = 10;
             ie.OnlyValidation = validation;
+            if (watch != null)
+                watch(ie);
             ie.ExecuteImportSynchronized(rs);
             return rule.Summery;
         }
@@ -231,6 +233,19 @@ namespace GaldeNix.ImportManager.Tests
         {
             Assert.Equal(10, Run(Rows(Enumerable.Range(1, 12).Select(i => "R" + i).ToArray())).Created);
             Assert.Equal(10, Stored().Count);
+        }
+
+        [Fact]
+        public void AbortStopsTheRunAfterTheRowBeingImported()
+        {
+            ImportSummery s = Run(Rows("A", "B", "C"), null, false, ie => ie.MessageCreated += (sender, e) =>
+            {
+                if (e.Message == "Object successfully created")
+                    ie.AbortImport();
+            });
+
+            Assert.Equal(1, s.Created);
+            Assert.Single(Stored());
         }
 
         [Fact]
