@@ -7,7 +7,8 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
 fi
 export MONO_IOMAP=all
 dotnet build GaldeNix.ImportManager.slnx -nologo -v q || exit 1
-runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+packages=$(dotnet nuget locals global-packages -l | sed "s/^global-packages: //")
+runner="$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 xvfb-run -a mono "$runner" tests/bin/Debug/net48/GaldeNix.ImportManager.Tests.dll -noappdomain -xml tests/bin/results.xml
 rc=$?
 python3 - <<'PY'
