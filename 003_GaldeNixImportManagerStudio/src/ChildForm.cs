@@ -22,9 +22,9 @@ namespace GaldeNix.ImportManager.Studio
             // in ImportInProgressChanged work even if the manager raises the event before the form
             // is shown.
             IntPtr p = this.Handle;
-            // This form subscribes to a singleton and the shown code never unsubscribes, so the
-            // manager keeps a reference to every ChildForm created.
+            // This form subscribes to a singleton, so it unsubscribes when closing disposes it.
             ImportExecutionManager.Instance.ImportInProgressChanged += new EventHandler(ImportInProgressChanged);
+            this.Disposed += delegate { ImportExecutionManager.Instance.ImportInProgressChanged -= new EventHandler(ImportInProgressChanged); };
         }
 
         void ImportInProgressChanged(object sender, EventArgs e)

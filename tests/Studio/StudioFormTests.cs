@@ -201,6 +201,25 @@ namespace GaldeNix.ImportManager.Tests.Studio
         }
 
         [Fact]
+        public void ClosedChildForm_DoesNotEndTheNextValidation()
+        {
+            _Main = new MainForm();
+            _Main.Show();
+            ChildForm closed = new ChildForm { RuleSet = new ImportRuleSet { Name = "Closed" }, MdiParent = _Main };
+            closed.Show();
+            closed.Close();
+            ChildForm open = new ChildForm { RuleSet = new ImportRuleSet { Name = "Open", Rules = { Rule("closed", "V1") } }, MdiParent = _Main };
+            open.Show();
+
+            Click(open, "toolStrip1", "ValidateButton");
+            for (DateTime end = DateTime.Now.AddSeconds(60); ImportExecutionManager.Instance.ImportInProgress && DateTime.Now < end; Thread.Sleep(20))
+                Application.DoEvents();
+
+            Assert.False(ImportExecutionManager.Instance.ImportInProgress);
+            Assert.True(((ToolStrip)open.Controls.Find("toolStrip1", true)[0]).Items["ValidateButton"].Enabled);
+        }
+
+        [Fact]
         public void TestMetadata_DownloadsOnceThenUsesTheCache()
         {
             string cache = Path.Combine(Application.StartupPath, "Metadata.cache");
