@@ -186,7 +186,7 @@ namespace GaldeNix.ImportManager.Tests
 
         #region ImportEngine
         [Fact]
-        public void ImportEngine_AddsListMembersAndIgnoresRowsWithoutAList()
+        public void ImportEngine_AddsListMembersAndIgnoresRowsWithoutAList_ValidationAddsNone()
         {
             string name = "Member " + Guid.NewGuid();
             Create("account", "name", name);
@@ -203,6 +203,16 @@ namespace GaldeNix.ImportManager.Tests
             Assert.Equal(new[] { 1, 1 }, new[] { rule.Summery.Created, rule.Summery.Ignored });
             Assert.Equal(RowStatus.Created, plugin.Filled.Single().Key);
             Assert.NotEqual(Guid.Empty, plugin.Filled.Single().Value);
+
+            string other = "Member " + Guid.NewGuid();
+            Guid account = Create("account", "name", other);
+            rule.Plugin = plugin = new RowsPlugin("Account", other, "List", "Newsletter");
+            new ImportEngine { OnlyValidation = true }.ExecuteImportSynchronized(set);
+
+            Assert.Equal(0, rule.Summery.Created);
+            Assert.Contains(new KeyValuePair<RowStatus, Guid>(RowStatus.Created, Guid.Empty), plugin.Filled);
+            Assert.DoesNotContain("<result>", Crm.Instance.Fetch("<fetch mapping='logical'><entity name='listmember'><attribute name='listmemberid'/>"
+                + "<filter type='and'><condition attribute='entityid' operator='eq' value='" + account + "'/></filter></entity></fetch>"));
         }
 
         /// <summary>

@@ -581,7 +581,9 @@ namespace GaldeNix.ImportManager.Core
                         }
                     }
 
-                    if (request.EntityId != Guid.Empty && request.ListId != Guid.Empty)
+                    if (request.EntityId != Guid.Empty && request.ListId != Guid.Empty && _OnlyValidation)
+                        _Rule.Plugin.RowFilled(Row.RowNumber, RowStatus.Created, Guid.Empty);
+                    else if (request.EntityId != Guid.Empty && request.ListId != Guid.Empty)
                     {
                         Guid NewGuid = ((Tools.CrmProxy.AddMemberListResponse)(Tools.CrmProxy.Crm.Instance.Execute(request))).Id;
 
