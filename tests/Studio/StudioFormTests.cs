@@ -211,12 +211,14 @@ namespace GaldeNix.ImportManager.Tests.Studio
             ChildForm open = new ChildForm { RuleSet = new ImportRuleSet { Name = "Open", Rules = { Rule("closed", "V1") } }, MdiParent = _Main };
             open.Show();
 
-            Click(open, "toolStrip1", "ValidateButton");
-            for (DateTime end = DateTime.Now.AddSeconds(60); ImportExecutionManager.Instance.ImportInProgress && DateTime.Now < end; Thread.Sleep(20))
+            ToolStripItem validate = ((ToolStrip)open.Controls.Find("toolStrip1", true)[0]).Items["ValidateButton"];
+            validate.PerformClick();
+            Assert.False(validate.Enabled);
+            for (DateTime end = DateTime.Now.AddSeconds(60); !validate.Enabled && DateTime.Now < end; Thread.Sleep(20))
                 Application.DoEvents();
 
+            Assert.True(validate.Enabled);
             Assert.False(ImportExecutionManager.Instance.ImportInProgress);
-            Assert.True(((ToolStrip)open.Controls.Find("toolStrip1", true)[0]).Items["ValidateButton"].Enabled);
         }
 
         [Fact]
