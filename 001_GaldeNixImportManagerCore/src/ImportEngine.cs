@@ -581,10 +581,13 @@ namespace GaldeNix.ImportManager.Core
                         }
                     }
 
-                    if (request.EntityId != Guid.Empty && request.ListId != Guid.Empty && _OnlyValidation)
-                        _Rule.Plugin.RowFilled(Row.RowNumber, RowStatus.Created, Guid.Empty);
-                    else if (request.EntityId != Guid.Empty && request.ListId != Guid.Empty)
+                    if (request.EntityId != Guid.Empty && request.ListId != Guid.Empty)
                     {
+                        if (_OnlyValidation)
+                        {
+                            _Rule.Plugin.RowFilled(Row.RowNumber, RowStatus.Created, Guid.Empty);
+                            return;
+                        }
                         Guid NewGuid = ((Tools.CrmProxy.AddMemberListResponse)(Tools.CrmProxy.Crm.Instance.Execute(request))).Id;
 
                         _Rule.Summery.Created++;

@@ -168,8 +168,7 @@ namespace GaldeNix.ImportManager.Studio
 
         private void OpenScheduledTaskMenuItem_Click(object sender, EventArgs e)
         {
-            Directory.CreateDirectory(Application.StartupPath + "\\ScheduledTasks");
-            this.OpenScheduledTaskDialog.InitialDirectory = Path.Combine(Application.StartupPath, "ScheduledTasks");
+            this.OpenScheduledTaskDialog.InitialDirectory = Directory.CreateDirectory(Path.Combine(Application.StartupPath, "ScheduledTasks")).FullName;
             if (this.OpenScheduledTaskDialog.ShowDialog() == DialogResult.OK)
             {
                 ChildForm childForm = this.ShowChildForm(this.LoadRuleSet(this.OpenScheduledTaskDialog.FileName));
