@@ -69,6 +69,20 @@ namespace GaldeNix.ImportManager.Tests
     public class ImportModelTests
     {
         [Fact]
+        public void ConflictRule_AnnouncesEveryChange()
+        {
+            ConflictRule rule = new ConflictRule();
+            List<string> changed = new List<string>();
+            foreach (System.Reflection.EventInfo e in typeof(ConflictRule).GetEvents())
+                e.AddEventHandler(rule, (EventHandler)delegate { changed.Add(e.Name); });
+            rule.WhenOneMatchFound = rule.WhenNoMatchesFound = MatchAction.Ignore;
+            rule.WhenTwoOrMoreMatchesFound = MatchAction.Create;
+            rule.LookupError = rule.PicklistError = LookupErrorAction.IgnoreRecord;
+            rule.PropertyError = LookupErrorAction.IgnoreProperty;
+            Assert.Equal(6, changed.Count);
+        }
+
+        [Fact]
         public void ImportSummery_AddsEveryCounter()
         {
             ImportSummery a = new ImportSummery() { Created = 1, Updated = 2, Ignored = 3, Failed = 4 };

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using GaldeNix.ImportManager.Core;
 using GaldeNix.ImportManager.Core.Helpers;
 using GaldeNix.ImportManager.Interfaces;
@@ -18,9 +19,11 @@ namespace GaldeNix.ImportManager.Tests
     {
         static readonly Guid User = Seed(1), BusinessUnit = Seed(2), Team = Seed(4), List = Seed(5), WeightSchedule = Seed(9), WeightUnit = Seed(10);
         readonly List<string> Messages = new List<string>();
+        readonly CrmServerFixture _Server;
 
         public CrmServerTests(CrmServerFixture Server)
         {
+            _Server = Server;
             Server.Connect();
             LookupHelper.Flush();
             DynamicEntityHelper.IE = new ImportEngine();
@@ -84,6 +87,18 @@ namespace GaldeNix.ImportManager.Tests
             Assert.Equal("Active", LookupHelper.LookupStateValue("list", List));
             Assert.Null(LookupHelper.LookupStateValue("list", Guid.NewGuid()));
             Assert.Equal(BusinessUnit, LookupHelper.LookupAttributeValue("systemuser", User, "businessunitid").Value);
+        }
+
+        [Fact]
+        public void Lookups_ThatFailedAreAskedAgain()
+        {
+            Crm.Url = "http://127.0.0.1:1/mscrmservices/2006/crmservice.asmx";
+            Assert.Null(LookupHelper.LookupValue("team", "name", "Sales Team"));
+            Assert.Null(LookupHelper.LookupStateValue("list", List));
+
+            _Server.Connect();
+            Assert.Equal(Team, LookupHelper.LookupValue("team", "name", "Sales Team").Value);
+            Assert.Equal("Active", LookupHelper.LookupStateValue("list", List));
         }
         #endregion
 
@@ -152,6 +167,14 @@ namespace GaldeNix.ImportManager.Tests
             Owner user = owner("account", "fullname", "Test User"), team = owner("new_project", "name", "Sales Team");
             Assert.Equal(new object[] { User, "systemuser", Team, "team" }, new object[] { user.Value, user.type, team.Value, team.type });
             Assert.Null(owner("uom", "name", "Sales Team"));
+            Assert.Null(owner("new_project", "name", "Nobody"));
+
+            ImportRule ignore = Rule("new_project");
+            ignore.OwnerType = 1;
+            ignore.Owner = "O";
+            ignore.OwnerField = "name";
+            ignore.Conflicts.LookupError = LookupErrorAction.IgnoreProperty;
+            Assert.Empty(Generate(ignore, Row("O", "Nobody")).Properties.OfType<OwnerProperty>());
         }
 
         [Fact]
@@ -213,6 +236,24 @@ namespace GaldeNix.ImportManager.Tests
             Assert.Contains(new KeyValuePair<RowStatus, Guid>(RowStatus.Created, Guid.Empty), plugin.Filled);
             Assert.DoesNotContain("<result>", Crm.Instance.Fetch("<fetch mapping='logical'><entity name='listmember'><attribute name='listmemberid'/>"
                 + "<filter type='and'><condition attribute='entityid' operator='eq' value='" + account + "'/></filter></entity></fetch>"));
+        }
+
+        [Fact]
+        public void ImportEngine_APluginFaultEndsTheRunWithAnError()
+        {
+            ImportRule rule = Rule("account");
+            rule.Plugin = new RowsPlugin("NoSuchColumn", "x");
+            ImportRuleSet set = new ImportRuleSet();
+            set.Rules.Add(rule);
+            ImportEngine engine = new ImportEngine();
+            engine.MessageCreated += (s, e) => Messages.Add(e.Message);
+            ManualResetEvent completed = new ManualResetEvent(false);
+            engine.ImportCompleted += (s, e) => completed.Set();
+
+            engine.ExecuteImport(set);
+
+            Assert.True(completed.WaitOne(30000));
+            Assert.Contains("Plugin Rows (1) failed in FillRow: Sequence contains no matching element", Messages);
         }
 
         /// <summary>

@@ -59,7 +59,8 @@ namespace GaldeNix.ImportManager.Tests
         [Theory]
         [InlineData("account", "donotemail", "YES", LookupErrorAction.IgnoreRecord, Outcome.Sent)]
         [InlineData("account", "donotemail", "maybe", LookupErrorAction.IgnoreRecord, Outcome.RowIgnored)]
-        [InlineData("account", "donotemail", "maybe", LookupErrorAction.IgnoreProperty, Outcome.NullValue)]
+        [InlineData("account", "donotemail", "maybe", LookupErrorAction.IgnoreProperty, Outcome.Absent)]
+        [InlineData("account", "donotemail", "maybe", LookupErrorAction.UseEmptyValue, Outcome.NullValue)]
         [InlineData("account", "numberofemployees", "1000000000", LookupErrorAction.IgnoreRecord, Outcome.Sent)]
         [InlineData("account", "numberofemployees", "-1", LookupErrorAction.IgnoreRecord, Outcome.RowIgnored)]
         [InlineData("account", "numberofemployees", "-1", LookupErrorAction.IgnoreProperty, Outcome.Absent)]
@@ -70,12 +71,12 @@ namespace GaldeNix.ImportManager.Tests
         [InlineData("account", "revenue", "5", LookupErrorAction.IgnoreRecord, Outcome.Sent)]
         [InlineData("account", "lastusedincampaign", "2020-01-31 14:05", LookupErrorAction.IgnoreRecord, Outcome.Sent)]
         [InlineData("account", "lastusedincampaign", "someday", LookupErrorAction.IgnoreProperty, Outcome.Absent)]
-        [InlineData("account", "lastusedincampaign", "someday", LookupErrorAction.UseEmptyValue, Outcome.RowIgnored)]
+        [InlineData("account", "lastusedincampaign", "someday", LookupErrorAction.UseEmptyValue, Outcome.Absent)]
         [InlineData("account", "accountnumber", "x20", LookupErrorAction.IgnoreRecord, Outcome.Sent)]
         [InlineData("account", "accountnumber", "x21", LookupErrorAction.IgnoreRecord, Outcome.RowIgnored)]
         [InlineData("account", "description", "x2001", LookupErrorAction.IgnoreProperty, Outcome.Absent)]
         [InlineData("contact", "fullname", "Ann", LookupErrorAction.IgnoreProperty, Outcome.Absent)]
-        [InlineData("contact", "fullname", "Ann", LookupErrorAction.UseEmptyValue, Outcome.RowIgnored)]
+        [InlineData("contact", "fullname", "Ann", LookupErrorAction.UseEmptyValue, Outcome.Absent)]
         public void GenerateEntity_ConvertsOrFollowsThePropertyErrorSetting(string entity, string attribute, string value, LookupErrorAction action, Outcome outcome)
         {
             // "x21" stands for a text of 21 characters.

@@ -28,6 +28,7 @@ namespace GaldeNix.ImportManager.Core
                 if (_WhenOneMatchFound != value)
                 {
                     _WhenOneMatchFound = value;
+                    OnWhenOneMatchFoundChanged(EventArgs.Empty);
                 }
             }
         }
@@ -47,6 +48,7 @@ namespace GaldeNix.ImportManager.Core
                 if (_WhenTwoOrMoreMatchesFound != value)
                 {
                     _WhenTwoOrMoreMatchesFound = value;
+                    OnWhenTwoOrMoreMatchesFoundChanged(EventArgs.Empty);
                 }
             }
         }
@@ -66,6 +68,7 @@ namespace GaldeNix.ImportManager.Core
                 if (_WhenNoMatchesFound != value)
                 {
                     _WhenNoMatchesFound = value;
+                    OnWhenNoMatchesFoundChanged(EventArgs.Empty);
                 }
             }
         }
@@ -85,6 +88,7 @@ namespace GaldeNix.ImportManager.Core
                 if (_LookupError != value)
                 {
                     _LookupError = value;
+                    OnLookupErrorChanged(EventArgs.Empty);
                 }
             }
         }
@@ -104,6 +108,7 @@ namespace GaldeNix.ImportManager.Core
                 if (_PicklistError != value)
                 {
                     _PicklistError = value;
+                    OnPicklistErrorChanged(EventArgs.Empty);
                 }
             }
         }
@@ -123,6 +128,7 @@ namespace GaldeNix.ImportManager.Core
                 if (_PropertyError != value)
                 {
                     _PropertyError = value;
+                    OnPropertyErrorChanged(EventArgs.Empty);
                 }
             }
         }

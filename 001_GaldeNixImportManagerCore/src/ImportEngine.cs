@@ -59,7 +59,20 @@ namespace GaldeNix.ImportManager.Core
 
             try
             {
-                ThreadPool.QueueUserWorkItem(RunImport);
+                // A plug-in fault ends the run on the pool thread, where no caller can catch it,
+                // so it is reported as an error message and the run is completed.
+                ThreadPool.QueueUserWorkItem(delegate(object State)
+                {
+                    try
+                    {
+                        RunImport(State);
+                    }
+                    catch (PluginException ex)
+                    {
+                        OnMessageCreated(new MessageEventArgs(0, string.Format("Plugin {0} ({1}) failed in {2}: {3}", ex.Plugin.Name, ex.Plugin.Version, ex.Method, ex.Message), MessageType.Error, CurrentRule));
+                        OnImportCompleted(new EventArgs());
+                    }
+                });
             }
             catch (Exception ex)
             {
@@ -367,6 +380,8 @@ namespace GaldeNix.ImportManager.Core
                     catch (Exception exc)
                     {
                         OnMessageCreated(new MessageEventArgs(Row.RowNumber, "ObjectID could not be parsed correctly: " + exc.Message, MessageType.Error, CurrentRule));
+                        CurrentRule.Plugin.RowFilled(Row.RowNumber, RowStatus.Failed, Guid.Empty);
+                        _Rule.Summery.Failed++;
                         return;
                     }
                 }
@@ -447,6 +462,7 @@ namespace GaldeNix.ImportManager.Core
             {
                 OnMessageCreated(new MessageEventArgs(Row.RowNumber, String.Format("Unexpected error: {0}, {1}", exc.Message, exc.StackTrace), MessageType.Error, CurrentRule));
                 CurrentRule.Plugin.RowFilled(Row.RowNumber, RowStatus.Failed, Guid.Empty);
+                _Rule.Summery.Failed++;
             }
         }
 
@@ -460,7 +476,7 @@ namespace GaldeNix.ImportManager.Core
             {
                 OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Unexpected error doing import (CountMatches): " + ex.ToString(), MessageType.Error, CurrentRule));
 
-                return new MatchResult(MatchStatus.NoMatch);
+                return new MatchResult(MatchStatus.Failed);
             }
         }
 

@@ -581,8 +581,7 @@ namespace GaldeNix.ImportManager.Core
 
 
         /// <summary>
-        /// Starts at 1. Saved with the rule. The setter never raises WorkerThreadsChanged, so
-        /// subscribers to that event are not told of changes.
+        /// Starts at 1. Saved with the rule.
         /// </summary>
         public int WorkerThreads
         {
@@ -591,6 +590,7 @@ namespace GaldeNix.ImportManager.Core
                 if (_WorkerThreads != value)
                 {
                     _WorkerThreads = value;
+                    OnWorkerThreadsChanged(EventArgs.Empty);
                 }
              }
         }

@@ -147,11 +147,10 @@ namespace GaldeNix.ImportManager.Core
         {
             get 
             {
-                // Whole seconds since Started, truncated. 17 records after 4.9 seconds gives 17/4
-                // = 4.25.
-                int sec = (int)DateTime.Now.Subtract(Started).TotalSeconds;
-                // Within the first second this returns 0 to avoid dividing by zero. The rate keeps
-                // running against the current time even after Finished is set.
+                // Whole seconds from Started until Finished, or until now while Finished is not
+                // set, truncated. 17 records after 4.9 seconds gives 17/4 = 4.25.
+                int sec = (int)(Finished == DateTime.MinValue ? DateTime.Now : Finished).Subtract(Started).TotalSeconds;
+                // Within the first second this returns 0 to avoid dividing by zero.
                 if (sec > 0)
                 {
                     return (Decimal)Total / (Decimal)sec;

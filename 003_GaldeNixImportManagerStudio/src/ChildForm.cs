@@ -292,6 +292,7 @@ namespace GaldeNix.ImportManager.Studio
                 {
                     this.RuleSet.Rules.RemoveAt(index);
                     this.RuleSet.Rules.Insert(index - 1, IR);
+                    this.IsDirty = true;
                     DrawTree();
                 }
         }
@@ -327,6 +328,7 @@ namespace GaldeNix.ImportManager.Studio
             {
                 this.RuleSet.Rules.RemoveAt(index);
                 this.RuleSet.Rules.Insert(index +1, IR);
+                this.IsDirty = true;
                 DrawTree();
             }
         }

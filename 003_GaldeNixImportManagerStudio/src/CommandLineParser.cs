@@ -41,9 +41,9 @@ namespace GaldeNix.ImportManager.Studio
 		{			
 			_switches = new StringDictionary();
 
-			// Every '-' starts a new switch, so a value containing a hyphen is cut off there;
-			// "-a:x-y" yields switches "a" = "x" and "y" = "".
-			string[] parts = sCommandLine.Split('-');
+			// A '-' at the start or after white space starts a new switch, so "-a:x-y" yields
+			// the switch "a" = "x-y".
+			string[] parts = System.Text.RegularExpressions.Regex.Split( sCommandLine, @"(?:^|\s)-" );
 			
 			foreach( string s in parts )
 			{
@@ -61,12 +61,12 @@ namespace GaldeNix.ImportManager.Studio
 						string sValue = sTrimmed.Substring( iPos + 1 );
 
 						// StringDictionary lower-cases keys, so lookups ignore case; a repeated
-						// switch throws ArgumentException.
-						_switches.Add( sKey.Trim(), sValue.Trim().Replace( "\"", "" ) );
+						// switch keeps the last value.
+						_switches[sKey.Trim()] = sValue.Trim().Replace( "\"", "" );
 					}
 					else
 					{
-						_switches.Add( sTrimmed, "" );
+						_switches[sTrimmed] = "";
 					}
 				}
 			}        	

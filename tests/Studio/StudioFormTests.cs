@@ -167,7 +167,10 @@ namespace GaldeNix.ImportManager.Tests.Studio
             };
 
             menu(1, "moveUpToolStripMenuItem");
+            Assert.True(child.IsDirty);
+            child.IsDirty = false;
             menu(1, "moveDownToolStripMenuItem");
+            Assert.True(child.IsDirty);
             menu(0, "EnabledMenuItem");
             Assert.Equal(new[] { b, c, a }, child.RuleSet.Rules);
             Assert.Equal(new[] { false, true, true }, child.RuleSet.Rules.Select(r => r.Active));

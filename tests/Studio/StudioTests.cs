@@ -232,15 +232,15 @@ namespace GaldeNix.ImportManager.Tests.Studio
         }
 
         [Fact]
-        public void CommandLineParser_SplitsSwitchesOnHyphens()
+        public void CommandLineParser_SplitsSwitchesOnLeadingHyphens()
         {
             CommandLineParser parser = new CommandLineParser("-ScheduledTask:\"nightly\" -Quiet -a:x-y");
 
             Assert.True(parser.HasSwitch("scheduledtask"));
             Assert.Equal("nightly", parser.SwitchValue("ScheduledTask"));
             Assert.Equal("", parser.SwitchValue("Quiet"));
-            Assert.Equal("x", parser.SwitchValue("a"));
-            Assert.True(parser.HasSwitch("y"));
+            Assert.Equal("x-y", parser.SwitchValue("a"));
+            Assert.False(parser.HasSwitch("y"));
             Assert.Null(parser.SwitchValue("Missing"));
         }
     }

@@ -99,10 +99,10 @@ namespace GaldeNix.ImportManager.Core.Helpers
                             case LookupErrorAction.IgnoreProperty:
                                 IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The property \"" + fm.CRM.Name + "\" is inaccessible. Property ignored due to PropertyError setting", Interfaces.MessageType.Warning, Rule));
                                 break;
-                            // With UseEmptyValue, an inaccessible property drops the whole row,
-                            // not just the property, and no message is raised.
+                            // With UseEmptyValue the inaccessible property is left out and the
+                            // row is kept, so the field stays empty on create.
                             case LookupErrorAction.UseEmptyValue:
-                                IgnoreRow = true;
+                                IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The property \"" + fm.CRM.Name + "\" is inaccessible.", Interfaces.MessageType.Warning, Rule));
                                 break;
                             default:
                                 break;
@@ -223,9 +223,8 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                 else
                                 {
                                     // The property is built as null before the setting is checked.
-                                    // It is added below for every setting, even IgnoreProperty, so
-                                    // an unrecognized value clears the field unless the whole row
-                                    // is dropped.
+                                    // It is added below unless IgnoreProperty leaves it out, so with
+                                    // UseEmptyValue an unrecognized value clears the field.
                                     cp.Value.IsNull = true;
                                     switch (Rule.Conflicts.PropertyError)
                                     {
@@ -235,7 +234,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                             break;
                                         case LookupErrorAction.IgnoreProperty:
                                             IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The property \"" + fm.CRM.Name + "\" must be one of the following values: yes/true/1 or no/false/0. Got " + Data + ". Property ignored due to PropertyError setting", Interfaces.MessageType.Warning, Rule));
-                                            break;
+                                            continue;
                                         case LookupErrorAction.UseEmptyValue:
                                             IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The property \"" + fm.CRM.Name + "\" must be one of the following values: yes/true/1 or no/false/0. Got " + Data + ".", Interfaces.MessageType.Warning, Rule));
                                             break;
@@ -471,9 +470,9 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                             IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The property \"" + fm.CRM.Name + "\" is not a datetime value. Property ignored due to PropertyError setting", Interfaces.MessageType.Warning, Rule));
                                             break;
                                         // As with inaccessible fields, UseEmptyValue on a bad date
-                                        // drops the whole row silently.
+                                        // leaves the property out and keeps the row.
                                         case LookupErrorAction.UseEmptyValue:
-                                            IgnoreRow = true;
+                                            IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The property \"" + fm.CRM.Name + "\" is not a datetime value.", Interfaces.MessageType.Warning, Rule));
                                             break;
                                         default:
                                             break;
@@ -745,10 +744,9 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                         break;
                                     case OwnershipTypes.TeamOwned:
                                         crm = LookupHelper.LookupValue(EntityName.team.ToString(), Rule.OwnerField, Data);
-                                        // Unlike the user branch, this checks only for null. A
-                                        // lookup result with IsNull set still adds the property,
-                                        // using whatever Value it holds.
-                                        if (crm != null)
+                                        // As in the user branch, a team that is not found or is
+                                        // ambiguous comes back null or IsNull.
+                                        if (crm != null && !crm.IsNull)
                                         {
                                             pr.type = EntityName.team.ToString();
                                             pr.Value = crm.Value;
@@ -763,11 +761,8 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                         {
                                             switch (Rule.Conflicts.LookupError)
                                             {
-                                                // Here IgnoreProperty also drops the row, whereas
-                                                // the user branch keeps the row.
                                                 case LookupErrorAction.IgnoreProperty: 
                                                     IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found. Property ignored", Interfaces.MessageType.Information, Rule));
-                                                    IgnoreRow = true;
                                                     break;
                                                 case LookupErrorAction.IgnoreRecord:
                                                     IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Owner (" + Data + ") not found or multiple matches found. Record ignored", Interfaces.MessageType.Information, Rule));
@@ -819,12 +814,12 @@ namespace GaldeNix.ImportManager.Core.Helpers
                             catch (Exception ex)
                             {
                                 IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Unexpected error: " + ex.Message, Interfaces.MessageType.Error, Rule));
+                                throw;
                             }
                             break;
                         case 2:
                             // Only UserOwned and TeamOwned give the property a name. For the other
-                            // ownership types the property is built without a name, though it may
-                            // still be added below.
+                            // ownership types no owner is looked up and none is set.
                             OwnerProperty lop = new OwnerProperty();
                             switch (Rule.ImportObject.OwnershipType)
                             {
@@ -850,7 +845,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
                             // points to. That field must already be among the mapped properties,
                             // as a Customer or Lookup. Otherwise no owner is set and nothing is
                             // reported.
-                            Property oldOwnerProperty = Properties.Find(P => P.Name.Equals(Rule.LogicalUser));
+                            Property oldOwnerProperty = lop.Name == null ? null : Properties.Find(P => P.Name.Equals(Rule.LogicalUser));
                             if (oldOwnerProperty is CustomerProperty)
                             {
                                 oldOwner = LookupHelper.LookupOwnerValue(((CustomerProperty)oldOwnerProperty).Value.type, ((CustomerProperty)oldOwnerProperty).Value.Value);

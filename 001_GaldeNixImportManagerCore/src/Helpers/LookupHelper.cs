@@ -93,9 +93,9 @@ namespace GaldeNix.ImportManager.Core.Helpers
                     Trace.TraceError("LookupHelper: {0}", ex.ToString());
                     lookup = null;
                 }
-                // Failed lookups are cached as null too, so a transient error is repeated for that
-                // key until Flush is called.
-                _LookupCache.Add(CacheKey, lookup);
+                // Failed lookups are not cached, so the next call for that key asks again.
+                if (lookup != null)
+                    _LookupCache.Add(CacheKey, lookup);
                 return lookup;
             }
         }
@@ -201,8 +201,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
             }
         }
         /// <summary>
-        /// Empties all three caches while holding only _SyncObejct, not _StateSyncObejct, so it can
-        /// overlap a running state lookup.
+        /// Empties all three caches, each under the lock that guards it.
         /// </summary>
         public static void Flush()
         {
@@ -210,6 +209,9 @@ namespace GaldeNix.ImportManager.Core.Helpers
             {
                 _LookupCache.Clear();
                 _OwnerLookupCache.Clear();
+            }
+            lock (_StateSyncObejct)
+            {
                 _StateLookupCache.Clear();
             }
         }
@@ -279,8 +281,8 @@ namespace GaldeNix.ImportManager.Core.Helpers
         }
 
         /// <summary>
-        /// Returns the statecode of a record, or null on any failure. Nulls are cached like other
-        /// results.
+        /// Returns the statecode of a record, or null on any failure. Failures are not cached, so
+        /// the next call for that record asks again.
         /// </summary>
         public static string LookupStateValue(string Entity, Guid Id)
         {
@@ -322,7 +324,8 @@ namespace GaldeNix.ImportManager.Core.Helpers
                     Trace.TraceError("LookupStateValue: {0}", ex.ToString());
                     state = null;
                 }
-                _StateLookupCache.Add(CacheKey, state);
+                if (state != null)
+                    _StateLookupCache.Add(CacheKey, state);
                 return state;
             }
         }

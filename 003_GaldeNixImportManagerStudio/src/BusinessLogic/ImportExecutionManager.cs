@@ -45,12 +45,14 @@ namespace GaldeNix.ImportManager.Studio.BusinessLogic
                     this.ImportEngine.MaxRowsPrRule = -1;
                 }
                 // A new engine is built per run, so this handler attaches once per engine;
-                // ImportInProgress only goes back to false when the engine raises ImportCompleted.
+                // ImportInProgress goes back to false when the engine raises ImportCompleted, or
+                // when the engine fails to start.
                 this.ImportEngine.ImportCompleted += new EventHandler(this.ImportCompleted);
                 this.ImportEngine.ExecuteImport(RuleSet);
             }
             catch (PluginException exception)
             {
+                this.ImportInProgress = false;
                 new PluginExceptionForm { PluginException = exception }.ShowDialog();
             }
         }
@@ -78,6 +80,7 @@ namespace GaldeNix.ImportManager.Studio.BusinessLogic
             }
             catch (PluginException exception)
             {
+                this.ImportInProgress = false;
                 new PluginExceptionForm { PluginException = exception }.ShowDialog();
             }
         }
@@ -99,9 +102,9 @@ namespace GaldeNix.ImportManager.Studio.BusinessLogic
             {
                 this.ImportEngine.MaxRowsPrRule = -1;
             }
-            // Runs synchronously and subscribes to no completion event, so ImportInProgress is
-            // left true after the summary is returned.
+            // Runs synchronously, so ImportInProgress goes back to false once the run returns.
             this.ImportEngine.ExecuteImportSynchronized(RuleSet);
+            this.ImportInProgress = false;
             return this.ImportEngine.TotalSummery;
         }
 

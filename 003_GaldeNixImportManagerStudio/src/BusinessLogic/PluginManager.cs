@@ -88,9 +88,9 @@ namespace GaldeNix.ImportManager.Studio.BusinessLogic
                 FileInfo fileInfo = new FileInfo(file);
 
                 // If this is a .DLL file, load all plugins the file contains
-                if (fileInfo.Extension.Equals(".dll") && !fileInfo.Name.Equals(""))
+                if (fileInfo.Extension.Equals(".dll", StringComparison.OrdinalIgnoreCase) && !fileInfo.Name.Equals(""))
                 {
-                    // The extension test is case-sensitive, so a file ending in ".DLL" is skipped.
+                    // The extension test ignores case, so a file ending in ".DLL" is loaded too.
                     this.AddPlugin(file);
                 }
             }

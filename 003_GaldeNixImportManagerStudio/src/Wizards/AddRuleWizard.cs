@@ -170,6 +170,10 @@ namespace GaldeNix.ImportManager.Studio.Wizards
                     if (cpw.ShowDialog() == DialogResult.OK)
                         DialogResult = DialogResult.OK;
                     else DialogResult = DialogResult.Cancel;
+                    // The plug-in's control is taken out before the dialog is disposed, so the
+                    // plug-in can show it once more.
+                    _NewRule.Plugin.WindowsUI.Parent = null;
+                    cpw.Dispose();
                 }
                 else DialogResult = DialogResult.OK;
 
