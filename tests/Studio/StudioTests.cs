@@ -68,7 +68,7 @@ namespace GaldeNix.ImportManager.Tests.Studio
         string[] RunScheduledTask(string CrmUrl, int Rows, string LicenseFile = null)
         {
             string test = Path.GetDirectoryName(typeof(StudioTests).Assembly.Location);
-            string bin = Path.GetFullPath(Path.Combine(test, "..", "..", "..", "..", "003_GaldeNixImportManagerStudio", "bin",
+            string bin = Path.GetFullPath(Path.Combine(test, "..", "..", "..", "..", "GaldeNix.ImportManager.Studio", "bin",
                 Path.GetFileName(Path.GetDirectoryName(test)), Path.GetFileName(test)));
             foreach (string file in Directory.GetFiles(bin, "*", SearchOption.AllDirectories))
             {
