@@ -16,10 +16,10 @@ namespace GaldeNix.License.Core
     {
     }
 
-    public MachineLicense(bool U, int Q)
+    public MachineLicense(bool Unlimited, int Quantity)
     {
-      _Unlimited = U;
-      _Quantity = Q;
+      _Unlimited = Unlimited;
+      _Quantity = Quantity;
     }
 
     /// <summary>

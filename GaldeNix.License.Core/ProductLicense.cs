@@ -114,9 +114,7 @@ namespace GaldeNix.License.Core
       XmlTextWriter textWriter = new XmlTextWriter(MS, System.Text.Encoding.UTF8);
       xs.Serialize(textWriter, this);
       // Fails with an exception if the serialized output is shorter than 41 bytes.
-      string Result = System.Text.Encoding.UTF8.GetString(MS.ToArray(), 41, (int)MS.Length - 41);
-
-      return Result;
+      return System.Text.Encoding.UTF8.GetString(MS.ToArray(), 41, (int)MS.Length - 41);
     }
   }
 }
