@@ -105,7 +105,7 @@ namespace GaldeNix.ImportManager.Studio
             if (this.CompletedCount == 5)
             {
                 // Wait for 2 seconds and close...
-                ThreadPool.QueueUserWorkItem((WaitCallback)delegate(object arg)
+                ThreadPool.QueueUserWorkItem(delegate(object arg)
                 {
                     Thread.Sleep(2000);
 
