@@ -21,7 +21,7 @@ namespace GaldeNix.ImportManager.Studio
             // Reading Handle forces the window handle to exist now, so InvokeRequired and Invoke
             // in ImportInProgressChanged work even if the manager raises the event before the form
             // is shown.
-            IntPtr p = this.Handle;
+            IntPtr handle = this.Handle;
             // This form subscribes to a singleton, so it unsubscribes when closing disposes it.
             ImportExecutionManager.Instance.ImportInProgressChanged += new EventHandler(ImportInProgressChanged);
             this.Disposed += delegate { ImportExecutionManager.Instance.ImportInProgressChanged -= new EventHandler(ImportInProgressChanged); };
@@ -192,20 +192,20 @@ namespace GaldeNix.ImportManager.Studio
             // fix for mouse click only
             if (e.Node == RuleSetTreeView.SelectedNode)
             {
-                UserControl us = null;
+                UserControl pane = null;
                 SubSettingsLabel.Text = e.Node.Text;
                 if (e.Node.Tag is ImportRuleSet)
                 {
-                    us = new RuleSetPane() { Dock = DockStyle.Fill };
+                    pane = new RuleSetPane() { Dock = DockStyle.Fill };
                 }
                 else if (e.Node.Tag is ImportRule)
                 {
-                    us = new RulePane() { Rule = (ImportRule)e.Node.Tag, Dock= DockStyle.Fill };
+                    pane = new RulePane() { Rule = (ImportRule)e.Node.Tag, Dock= DockStyle.Fill };
                     e.Node.Expand();
                 }
                 else if (e.Node.Tag is string && e.Node.Tag.ToString().Equals("ST"))
                 {
-                    us = new ScheduledTaskPane() { Dock = DockStyle.Fill, RuleSet = this.RuleSet, ScheduledTaskTag = this.ScheduledTaskTag };
+                    pane = new ScheduledTaskPane() { Dock = DockStyle.Fill, RuleSet = this.RuleSet, ScheduledTaskTag = this.ScheduledTaskTag };
                 }
                 else if (e.Node.Tag is string)
                 {       
@@ -216,29 +216,29 @@ namespace GaldeNix.ImportManager.Studio
                     switch (e.Node.Tag.ToString())
                     {
                         case "FieldMapping":
-                            us = new FieldMappingsPane() { Dock= DockStyle.Fill, Rule = currRule };
+                            pane = new FieldMappingsPane() { Dock= DockStyle.Fill, Rule = currRule };
                             break;
                         case "MatchCriterias":
-                            us = new MatchCriteriasPane() { Dock = DockStyle.Fill, Rule = currRule };
+                            pane = new MatchCriteriasPane() { Dock = DockStyle.Fill, Rule = currRule };
                             break;
                         case "Relations":
-                            us = new RelationsPane() { Dock = DockStyle.Fill, Rule = currRule };
+                            pane = new RelationsPane() { Dock = DockStyle.Fill, Rule = currRule };
                             break;
                         case "Plugin":
-                            us = new PluginPane() { Dock = DockStyle.Fill, Rule = currRule };
+                            pane = new PluginPane() { Dock = DockStyle.Fill, Rule = currRule };
                             break;
                         case "Owner":
-                            us = new OwnerPane() { Dock = DockStyle.Fill, Rule = currRule };
+                            pane = new OwnerPane() { Dock = DockStyle.Fill, Rule = currRule };
                             break;
                     }
                 }
-                if (us != null)
+                if (pane != null)
                 {
-                    ((ISettingsPane)us).RuleSet = this.RuleSet;
+                    ((ISettingsPane)pane).RuleSet = this.RuleSet;
                     // Only one settings pane is shown at a time; the previous one is removed
                     // before the new one is added.
                     splitContainer1.Panel2.Controls.Clear();
-                    splitContainer1.Panel2.Controls.Add(us);
+                    splitContainer1.Panel2.Controls.Add(pane);
                 }
             }
         }

@@ -63,7 +63,7 @@ namespace GaldeNix.ImportManager.Studio
 
         #region Rule sets
 
-        private ChildForm ShowChildForm(ImportRuleSet RuleSet)
+        private ChildForm CreateChildForm(ImportRuleSet RuleSet)
         {
             ChildForm childForm = new ChildForm();
             childForm.RuleSet = RuleSet;
@@ -86,14 +86,14 @@ namespace GaldeNix.ImportManager.Studio
         {
             ImportRuleSet ruleSet = new ImportRuleSet();
             ruleSet.Name = "New rule set";
-            this.ShowChildForm(ruleSet).Show();
+            this.CreateChildForm(ruleSet).Show();
         }
 
         private void OpenMenuItem_Click(object sender, EventArgs e)
         {
             if (this.OpenRuleSetDialog.ShowDialog() == DialogResult.OK)
             {
-                ChildForm childForm = this.ShowChildForm(this.LoadRuleSet(this.OpenRuleSetDialog.FileName));
+                ChildForm childForm = this.CreateChildForm(this.LoadRuleSet(this.OpenRuleSetDialog.FileName));
                 childForm.FilePath = this.OpenRuleSetDialog.FileName;
                 childForm.Show();
             }
@@ -159,7 +159,7 @@ namespace GaldeNix.ImportManager.Studio
         {
             ImportRuleSet ruleSet = new ImportRuleSet();
             ruleSet.Name = "New scheduled task";
-            ChildForm childForm = this.ShowChildForm(ruleSet);
+            ChildForm childForm = this.CreateChildForm(ruleSet);
             childForm.IsScheduledTask = true;
             childForm.ScheduledTaskTag = Guid.NewGuid().ToString("N");
             childForm.IsDirty = true;
@@ -171,7 +171,7 @@ namespace GaldeNix.ImportManager.Studio
             this.OpenScheduledTaskDialog.InitialDirectory = Directory.CreateDirectory(Path.Combine(Application.StartupPath, "ScheduledTasks")).FullName;
             if (this.OpenScheduledTaskDialog.ShowDialog() == DialogResult.OK)
             {
-                ChildForm childForm = this.ShowChildForm(this.LoadRuleSet(this.OpenScheduledTaskDialog.FileName));
+                ChildForm childForm = this.CreateChildForm(this.LoadRuleSet(this.OpenScheduledTaskDialog.FileName));
                 childForm.IsScheduledTask = true;
                 childForm.ScheduledTaskTag = Path.GetFileName(Path.GetDirectoryName(this.OpenScheduledTaskDialog.FileName));
                 childForm.Show();
