@@ -200,8 +200,7 @@ namespace GaldeNix.ImportManager.Studio.BusinessLogic
             {
                 // Reading the count also forces the plugins to load, so load errors are reported
                 // here.
-                string text = string.Format("{0} plugins loaded", PluginManager.Instance.Plugins.Count);
-                Message = text;
+                Message = string.Format("{0} plugins loaded", PluginManager.Instance.Plugins.Count);
 
                 return true;
             }
