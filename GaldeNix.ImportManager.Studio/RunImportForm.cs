@@ -80,8 +80,8 @@ namespace GaldeNix.ImportManager.Studio
         {
             ImportSummery rule = _Engine.CurrentRule.Summery;
             _Counts = new ImportSummery[] { _Engine.TotalSummery, rule };
-            rule.TotalChanged += SummeryChanged;
-            SummeryChanged(sender, e);
+            rule.TotalChanged += TotalChanged;
+            TotalChanged(sender, e);
         }
 
         void ImportCompleted(object sender, EventArgs e)
@@ -94,7 +94,7 @@ namespace GaldeNix.ImportManager.Studio
         /// Raised on the engine's thread for every row counted. Rows may be counted faster than the
         /// window draws them, so only one refresh waits at a time.
         /// </summary>
-        void SummeryChanged(object sender, EventArgs e)
+        void TotalChanged(object sender, EventArgs e)
         {
             if (Interlocked.Exchange(ref _RefreshPending, 1) == 0)
                 BeginInvoke(new MethodInvoker(ShowCounts));
