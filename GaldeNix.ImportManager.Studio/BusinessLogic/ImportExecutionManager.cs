@@ -86,10 +86,10 @@ namespace GaldeNix.ImportManager.Studio.BusinessLogic
         }
 
         /// <summary>
-        /// ScheduledTasksTag is accepted but never read, and plugin errors are not caught here, so
+        /// ScheduledTaskTag is accepted but never read, and plugin errors are not caught here, so
         /// a scheduled caller gets them as exceptions.
         /// </summary>
-        public ImportSummery ExecuteImportToLog(ImportRuleSet RuleSet, string ScheduledTasksTag)
+        public ImportSummery ExecuteImportToLog(ImportRuleSet RuleSet, string ScheduledTaskTag)
         {
             this.ImportInProgress = true;
             this.ImportEngine = new ImportEngine();
