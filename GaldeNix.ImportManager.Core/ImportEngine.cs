@@ -390,12 +390,12 @@ namespace GaldeNix.ImportManager.Core
 
                 switch (mr.Count)
                 {
-                    case -1:
+                    case MatchStatus.Failed:
                         CurrentRule.Plugin.RowFilled(Row.RowNumber, RowStatus.Failed, Guid.Empty);
                         _Rule.Summery.Failed++;
                         break;
 
-                    case 0:
+                    case MatchStatus.NoMatch:
                         switch (_Rule.Conflicts.WhenNoMatchesFound)
                         {
                             case MatchAction.Create:
@@ -416,7 +416,7 @@ namespace GaldeNix.ImportManager.Core
                         }
                         break;
 
-                    case 1:
+                    case MatchStatus.Unique:
                         switch (_Rule.Conflicts.WhenOneMatchFound)
                         {
                             case MatchAction.Create:
