@@ -335,21 +335,21 @@ namespace GaldeNix.ImportManager.Core
             }
         }
 
-        private bool FillImportRow(IPlugin P, ImportRow IR)
+        private bool FillImportRow(IPlugin P, ImportRow Row)
         {
             try
             {
-                IR.IgnoreRecord = false;
-                bool Result = P.FillRow(IR);
+                Row.IgnoreRecord = false;
+                bool Result = P.FillRow(Row);
                 if (Result)
-                    OnMessageCreated(new MessageEventArgs(IR.RowNumber, "Reading row from datasource", MessageType.Information, CurrentRule));
+                    OnMessageCreated(new MessageEventArgs(Row.RowNumber, "Reading row from datasource", MessageType.Information, CurrentRule));
                 return Result;
             }
             catch (Exception e)
             {
                 PluginException PE = new PluginException("FillRow", P, e);
 
-                foreach (KeyValueProperty KVP in IR.Columns)
+                foreach (KeyValueProperty KVP in Row.Columns)
                 {
                     PE.Data.Add(KVP.Key, KVP.Value);
                 }
