@@ -686,12 +686,12 @@ namespace GaldeNix.ImportManager.Core
                                         updateEntity.Properties = new Tools.CrmProxy.Property[] { keyProp, statProp };
                                         updateEntity.Name = _Rule.ImportObject.Name;
 
-                                        Tools.CrmProxy.TargetUpdateDynamic targetcraetedynamic = new Tools.CrmProxy.TargetUpdateDynamic();
-                                        targetcraetedynamic.Entity = updateEntity;
+                                        Tools.CrmProxy.TargetUpdateDynamic targetupdatedynamic = new Tools.CrmProxy.TargetUpdateDynamic();
+                                        targetupdatedynamic.Entity = updateEntity;
 
-                                        Tools.CrmProxy.UpdateRequest createrequest = new Tools.CrmProxy.UpdateRequest();
-                                        createrequest.Target = targetcraetedynamic;
-                                        Tools.CrmProxy.Crm.Instance.Execute(createrequest);
+                                        Tools.CrmProxy.UpdateRequest updaterequest = new Tools.CrmProxy.UpdateRequest();
+                                        updaterequest.Target = targetupdatedynamic;
+                                        Tools.CrmProxy.Crm.Instance.Execute(updaterequest);
 
                                         OnMessageCreated(new MessageEventArgs(Row.RowNumber, 
                                             string.Format("Status Reason changed to \"{0}\".", State.StatusName), 
