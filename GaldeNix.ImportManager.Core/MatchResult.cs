@@ -6,25 +6,25 @@ namespace GaldeNix.ImportManager.Core
     {
         public MatchResult(int Count, Guid UniqueID)
         {
-            _UniqueGiud = UniqueID;
-            _Counts = Count;
+            _UniqueMatchGuid = UniqueID;
+            _Count = Count;
         }
         public MatchResult(int Count)
         {
-            _Counts = Count;
+            _Count = Count;
         }
 
         public int Count
         {
-            get { return _Counts; }
+            get { return _Count; }
         }
-        private int _Counts;
+        private int _Count;
 
         public Guid UniqueMatchGuid
         {
-            get { return _UniqueGiud; }
+            get { return _UniqueMatchGuid; }
         }
-        private Guid _UniqueGiud;
+        private Guid _UniqueMatchGuid;
 
     }
 }
