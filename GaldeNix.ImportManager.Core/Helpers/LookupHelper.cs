@@ -16,14 +16,14 @@ namespace GaldeNix.ImportManager.Core.Helpers
         /// Guards both the lookup and owner caches, so every call through it runs one at a time,
         /// including the web service round trip.
         /// </summary>
-        public static object _SyncObejct = new object();
+        public static object _SyncObject = new object();
         //On filter / key
         private static Dictionary<string, Lookup> _LookupCache = new Dictionary<string, Lookup>();
         private static Dictionary<string, Owner> _OwnerLookupCache = new Dictionary<string, Owner>();
        /// <summary>
        /// Separate lock for state lookups, so they do not wait on the lookup and owner caches.
        /// </summary>
-       public static object _StateSyncObejct = new object();
+       public static object _StateSyncObject = new object();
         private static Dictionary<string, string> _StateLookupCache = new Dictionary<string, string>();
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
         /// </summary>
         public static Lookup LookupValue(string Entity, string Attribute, string SearchValue)
         {
-            lock (_SyncObejct)
+            lock (_SyncObject)
             {
                 // A key such as "account$name$Acme". Values that themselves contain "$" can map
                 // two different triples to the same key.
@@ -105,7 +105,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
         /// </summary>
         public static Owner LookupOwnerValue(string Entity, Guid Id)
         {
-            lock (_SyncObejct)
+            lock (_SyncObject)
             {
                 string CacheKey = Entity + "$" + Id.ToString();
                 if (_OwnerLookupCache.ContainsKey(CacheKey))
@@ -165,11 +165,11 @@ namespace GaldeNix.ImportManager.Core.Helpers
         }
         /// <summary>
         /// Reads a guid-valued attribute of one record. The result is not cached, and the method
-        /// still holds _SyncObejct while waiting on the service.
+        /// still holds _SyncObject while waiting on the service.
         /// </summary>
         public static Lookup LookupAttributeValue(string Entity, Guid Id, string Attribute)
         {
-            lock (_SyncObejct)
+            lock (_SyncObject)
             {
                 Lookup retLookup = new Lookup();
 
@@ -205,12 +205,12 @@ namespace GaldeNix.ImportManager.Core.Helpers
         /// </summary>
         public static void Flush()
         {
-            lock (_SyncObejct)
+            lock (_SyncObject)
             {
                 _LookupCache.Clear();
                 _OwnerLookupCache.Clear();
             }
-            lock (_StateSyncObejct)
+            lock (_StateSyncObject)
             {
                 _StateLookupCache.Clear();
             }
@@ -287,7 +287,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
         public static string LookupStateValue(string Entity, Guid Id)
         {
             string retVal, state;
-            lock (_StateSyncObejct)
+            lock (_StateSyncObject)
             {
                 string CacheKey = Entity + "$" + Id.ToString();
                 if (_StateLookupCache.ContainsKey(CacheKey))
