@@ -484,11 +484,11 @@ namespace GaldeNix.ImportManager.Core.Helpers
                         #region String
                         case AttributeType.Memo:
                             StringProperty memstr = new StringProperty();
-                            StringAttributeMetadata bblam = (StringAttributeMetadata)fm.CRM;
+                            StringAttributeMetadata memoam = (StringAttributeMetadata)fm.CRM;
                             // MaxLength is compared with the raw character count. For example,
                             // with MaxLength 100, a 100-character value is accepted and 101 is
                             // rejected.
-                            if (Data.Length <= bblam.MaxLength)
+                            if (Data.Length <= memoam.MaxLength)
                             {
                                 memstr.Name = fm.CRM.Name;
                                 memstr.Value = FormatString(Data);
@@ -499,11 +499,11 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                 switch (Rule.Conflicts.PropertyError)
                                 {
                                     case LookupErrorAction.IgnoreRecord:
-                                        IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The property \"" + fm.CRM.Name + "\" is too long - max. length is " + bblam.MaxLength + ". Got " + Data.Length + ". Record ignored due to PropertyError setting", Interfaces.MessageType.Warning, Rule));
+                                        IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The property \"" + fm.CRM.Name + "\" is too long - max. length is " + memoam.MaxLength + ". Got " + Data.Length + ". Record ignored due to PropertyError setting", Interfaces.MessageType.Warning, Rule));
                                         IgnoreRow = true;
                                         break;
                                     case LookupErrorAction.IgnoreProperty:
-                                        IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The property \"" + fm.CRM.Name + "\" is too long - max. length is " + bblam.MaxLength + ". Got " + Data.Length + ". Property ignored due to PropertyError setting", Interfaces.MessageType.Warning, Rule));
+                                        IE.OnMessageCreated(new MessageEventArgs(Row.RowNumber, "The property \"" + fm.CRM.Name + "\" is too long - max. length is " + memoam.MaxLength + ". Got " + Data.Length + ". Property ignored due to PropertyError setting", Interfaces.MessageType.Warning, Rule));
                                         break;
                                     default:
                                         break;
