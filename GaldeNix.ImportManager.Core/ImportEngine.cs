@@ -74,7 +74,7 @@ namespace GaldeNix.ImportManager.Core
                     }
                 });
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 Console.WriteLine("Bla");
             }
@@ -538,8 +538,6 @@ namespace GaldeNix.ImportManager.Core
 
         private MatchResult CountMatchesWS(ImportRow Row)
         {
-            string sql = null;
-
             if (_Rule.MatchCriterias.Count == 0)
                 return new MatchResult(MatchStatus.NoMatch);
 
@@ -565,7 +563,7 @@ namespace GaldeNix.ImportManager.Core
         {
             if (this._Rule.ImportObjectType == 4301)
             {
-                #region ListMenber Action
+                #region ListMember Action
                 try
                 {
                     Tools.CrmProxy.AddMemberListRequest request = new Tools.CrmProxy.AddMemberListRequest();

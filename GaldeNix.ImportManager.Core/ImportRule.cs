@@ -5,7 +5,6 @@ namespace GaldeNix.ImportManager.Core
     using GaldeNix.Tools.CrmProxy;
     using System.Xml.Serialization;
     using GaldeNix.ImportManager.Interfaces;
-    using GaldeNix.Tools.CrmProxy;
     /// <summary>
     /// Rule describing how one import maps onto a CRM record type. Only public read/write
     /// properties not marked XmlIgnore are written to XML, so metadata, plugin instance, summary,

@@ -224,7 +224,6 @@ namespace GaldeNix.ImportManager.Core.Helpers
             Lookup lookup = new Lookup();
             try
             {
-                uom entity = new uom();
                 lookup.type = EntityName.uom.ToString();
                 EntityMetadata em = Reflector.Instance[EntityName.uom.ToString()];
                 QueryExpression qe = new QueryExpression();
@@ -286,7 +285,7 @@ namespace GaldeNix.ImportManager.Core.Helpers
         /// </summary>
         public static string LookupStateValue(string Entity, Guid Id)
         {
-            string retVal, state;
+            string state;
             lock (_StateSyncObject)
             {
                 string CacheKey = Entity + "$" + Id.ToString();
