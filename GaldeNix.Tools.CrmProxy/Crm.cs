@@ -12,14 +12,14 @@ namespace GaldeNix.Tools.CrmProxy
         private static Crm _Instance = null;
         private static string _Url;
 
-        private CrmService _C;
+        private CrmService _CrmService;
 
         private Crm()
         {
             _Instance = this;
-            _C = new CrmService();
-            _C.Url = _Url;
-            _C.Credentials = CredentialCache.DefaultCredentials;
+            _CrmService = new CrmService();
+            _CrmService.Url = _Url;
+            _CrmService.Credentials = CredentialCache.DefaultCredentials;
         }
 
         public static string Url
@@ -44,17 +44,17 @@ namespace GaldeNix.Tools.CrmProxy
 
         public CrmService CrmService
         {
-            get { return _C; }
+            get { return _CrmService; }
         }
 
         public Response Execute(Request Request)
         {
-            return _C.Execute(Request);
+            return _CrmService.Execute(Request);
         }
 
         public string Fetch(string FetchXml)
         {
-            return _C.Fetch(FetchXml);
+            return _CrmService.Fetch(FetchXml);
         }
 
         /// <summary>
@@ -62,12 +62,12 @@ namespace GaldeNix.Tools.CrmProxy
         /// </summary>
         public BusinessEntity Retrive(string EntityName, Guid Id)
         {
-            return _C.Retrieve(EntityName, Id, new AllColumns());
+            return _CrmService.Retrieve(EntityName, Id, new AllColumns());
         }
 
         public void Update(DynamicEntity Entity)
         {
-            _C.Update(Entity);
+            _CrmService.Update(Entity);
         }
     }
 }

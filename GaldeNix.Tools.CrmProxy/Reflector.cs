@@ -193,7 +193,7 @@ namespace GaldeNix.Tools.CrmProxy
     {
         private static Reflector _Instance = null;
 
-        private MetadataService _M;
+        private MetadataService _MetadataService;
         private bool GotData = false;
         private Metadata _Metadata;
         private Dictionary<string, EntityMetadata> _MetadataListNames;
@@ -206,8 +206,8 @@ namespace GaldeNix.Tools.CrmProxy
         private Reflector() 
         {
             _Instance = this;
-            _M = new MetadataService();
-            _M.Url = _Url;
+            _MetadataService = new MetadataService();
+            _MetadataService.Url = _Url;
             _MetadataListNames = new Dictionary<string, EntityMetadata>();
             _MetadataListTypeCodes = new Dictionary<int, EntityMetadata>();
             _PicklistCache = new Dictionary<string, PicklistAttributeMetadata>();
@@ -238,14 +238,14 @@ namespace GaldeNix.Tools.CrmProxy
             get
             {
                 if (_Timestamp == null)
-                    _Timestamp = _M.GetTimestamp();
+                    _Timestamp = _MetadataService.GetTimestamp();
                 return _Timestamp;
             }
         }
 
         public void RefreshTimestamp()
         {
-            _Timestamp = _M.GetTimestamp();
+            _Timestamp = _MetadataService.GetTimestamp();
         }
 
         public EntityMetadata this[int ObjectTypeCode]
@@ -270,7 +270,7 @@ namespace GaldeNix.Tools.CrmProxy
 
         public MetadataService MetadataService
         {
-            get { return _M; }
+            get { return _MetadataService; }
         }
 
         public Dictionary<string, EntityMetadata> EntityList
@@ -291,7 +291,7 @@ namespace GaldeNix.Tools.CrmProxy
             string CacheHash = Entity + "$" + Name;
             if (!_PicklistCache.ContainsKey(CacheHash))
             {
-                PicklistAttributeMetadata Ret = (PicklistAttributeMetadata)_M.RetrieveAttributeMetadata(Entity, Name);
+                PicklistAttributeMetadata Ret = (PicklistAttributeMetadata)_MetadataService.RetrieveAttributeMetadata(Entity, Name);
 
                 if (Ret != null)
                     _PicklistCache.Add(CacheHash, Ret);
@@ -330,7 +330,7 @@ namespace GaldeNix.Tools.CrmProxy
 
         public void RetriveDataFromServer()
         {
-            _Metadata = _M.RetrieveMetadata(MetadataFlags.All);
+            _Metadata = _MetadataService.RetrieveMetadata(MetadataFlags.All);
 
             _MetadataListNames.Clear();
             _MetadataListTypeCodes.Clear();
