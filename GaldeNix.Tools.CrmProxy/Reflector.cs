@@ -351,8 +351,8 @@ namespace GaldeNix.Tools.CrmProxy
                 ReaderSettings.XmlResolver = null;
                 using (XmlReader MetadataReader = XmlReader.Create(MetadataFile, ReaderSettings))
                 {
-                    XmlSerializer DesearializerXml = new XmlSerializer(typeof(Metadata));
-                    _Metadata = (Metadata)DesearializerXml.Deserialize(MetadataReader);
+                    XmlSerializer DeserializerXml = new XmlSerializer(typeof(Metadata));
+                    _Metadata = (Metadata)DeserializerXml.Deserialize(MetadataReader);
                 }
                 _MetadataListNames.Clear();
                 _MetadataListTypeCodes.Clear();
@@ -370,8 +370,8 @@ namespace GaldeNix.Tools.CrmProxy
         {
             using (Stream MetadataFile = File.Open(Path, FileMode.Create))
             {
-                XmlSerializer SerializatorXml = new XmlSerializer(typeof(Metadata));
-                SerializatorXml.Serialize(MetadataFile, _Metadata);
+                XmlSerializer SerializerXml = new XmlSerializer(typeof(Metadata));
+                SerializerXml.Serialize(MetadataFile, _Metadata);
             }
         }
 
