@@ -41,9 +41,9 @@ namespace GaldeNix.ImportManager.Tests
         [InlineData(AttributeType.Picklist, MatchCompareType.Equals, "fieldName = N'O''Neil'  AND fieldDsc = 0 ")]
         [InlineData(AttributeType.DateTime, MatchCompareType.Equals, "field = CAST(N'O''Neil' AS datetime) ")]
         [InlineData(AttributeType.Owner, MatchCompareType.Contains, "fieldName LIKE N'%O''Neil%' ")]
-        [InlineData(AttributeType.Nvarchar, MatchCompareType.Equals, "field = N'O''Neil' ")]
-        [InlineData(AttributeType.Nvarchar, MatchCompareType.Contains, "field LIKE N'%O''Neil%' ")]
-        [InlineData(AttributeType.Guid, MatchCompareType.Equals, "field = 'O''Neil' ")]
+        [InlineData(AttributeType.String, MatchCompareType.Equals, "field = N'O''Neil' ")]
+        [InlineData(AttributeType.String, MatchCompareType.Contains, "field LIKE N'%O''Neil%' ")]
+        [InlineData(AttributeType.UniqueIdentifier, MatchCompareType.Equals, "field = 'O''Neil' ")]
         [InlineData(AttributeType.Integer, MatchCompareType.Contains, "CAST(field as nvarchar) LIKE N'%O''Neil%' ")]
         public void BuildMatchSQL_FiltersByAttributeType(AttributeType type, MatchCompareType comparer, string filter)
         {
@@ -54,7 +54,7 @@ namespace GaldeNix.ImportManager.Tests
         [Fact]
         public void BuildMatchSQL_EmptyValueNoCriteriaAndAdvancedStatement()
         {
-            ImportRule rule = Rule(AttributeType.Nvarchar, MatchCompareType.Equals);
+            ImportRule rule = Rule(AttributeType.String, MatchCompareType.Equals);
             Assert.EndsWith("WHERE field IS NULL ", SQLHelper.BuildMatchSQL(Row(""), rule));
 
             rule.MatchCriterias.Clear();

@@ -78,14 +78,14 @@ namespace GaldeNix.ImportManager.Core.Helpers
                                     Filter.Add(MC.CRM.Name + "Name = N'" + Value.Replace("'", "''") + "' ");
                                 break;
 
-                            case AttributeType.Nvarchar:
+                            case AttributeType.String:
                                 if (MC.Comparer == MatchCompareType.Contains)
                                     Filter.Add(MC.CRM.Name + " LIKE N'%" + Value.Replace("'", "''") + "%' ");
                                 else
                                     Filter.Add(MC.CRM.Name + " = N'" + Value.Replace("'", "''") + "' ");
                                 break;
 
-                            case AttributeType.Guid:
+                            case AttributeType.UniqueIdentifier:
                                 Filter.Add(MC.CRM.Name + " = '" + Value.Replace("'", "''") + "' ");
                                 break;
 
