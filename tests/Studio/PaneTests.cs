@@ -1,4 +1,4 @@
-// The Studio's panes, wizards and run window (issue 6), driven as a user would: set a control,
+// The Studio's panes, wizards and run window, driven as a user would: set a control,
 // read the rule. Needs a display (Xvfb) and the stand-in CRM server for the metadata.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// The Studio's start (issue 5): the unattended run of the exe, rule-set files, the command line
+// The Studio's start: the unattended run of the exe, rule-set files, the command line
 // and the licence check at start-up.
 using System;
 using System.Collections.Generic;
